@@ -1,0 +1,12 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+public class HideBannerOnFirstLoad : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+}

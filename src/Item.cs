@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for consumable items; the subclasses override and hold the count in currentNum.
+/// </summary>
+public class Item : MonoBehaviour {
+	protected int currentNum;
+	public int MAX_NUM = 5;
+
+	public virtual void AddItem(){
+	}
+	public virtual void UseItem(){
+	}
+
+	public virtual void SaveData(int num){
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Refreshes the mana item count label every frame.
+/// </summary>
+public class ManaScript : MonoBehaviour {
+
+	public Text numMana;
+
+	// Use this for initialization
+	void Start () {
+		numMana.text = DataScript.Instance.GetNumItemMana() + "";
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		numMana.text = DataScript.Instance.GetNumItemMana() + "";
+	}
+}
