@@ -14,6 +14,9 @@ public class AbstractSkillCenter : MonoBehaviour {
     }
     public virtual void UseSkill()
     {
+        StopOtherSkillThread();
+        animator.Play("SkillCenter");
+        PlayerController.Instance.UseSkill();
     }
     /// <summary>
     /// Must be started as a coroutine. The button refresh and fighter release happen before the

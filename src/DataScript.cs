@@ -230,7 +230,6 @@ public class DataScript : MonoBehaviour
 
     public void AddCoin(int num)
     {
-        int coin = PlayerPrefs.GetInt("Coin");
         coin += num;
 
         PlayerPrefs.SetInt("Coin", coin);

@@ -521,7 +521,7 @@ public class PlayerController : AbstractPlayerController
             isDie = true;
             StopAllCoroutines();
             // Stops skill coroutines so none changes fighter state after death.
-            SkillCenter.instance.StopAllCoroutines();
+            AbstractSkillCenter.instance.StopAllCoroutines();
 
             // An attack from the right pushes the fighter by (-220, 300), up and to the left. An
             // attack from the left pushes by (220, 300).

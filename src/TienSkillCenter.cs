@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 
-public class TienSkillCenter : SkillCenter
+public class TienSkillCenter : AbstractSkillCenter
 {
 
     public float deltaYFly;

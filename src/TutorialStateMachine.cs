@@ -29,7 +29,9 @@ public class TutorialStateMachine : MonoBehaviour {
 		}
 		
 		isFirstimePlay = PlayerPrefs.GetInt("firstTime") == 1? true: false;
-	
+		if(isFirstimePlay){
+			ShowWelcomePanel();
+		}
 	}
 
 	public void ShowWelcomePanel(){

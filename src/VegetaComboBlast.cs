@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class VegetaComboBlast : SkillCenter
+public class VegetaComboBlast : AbstractSkillCenter
 {
     public GameObject smallBlast;
     public Transform skillTransform;

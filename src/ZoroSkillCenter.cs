@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ZoroSkillCenter : SkillCenter
+public class ZoroSkillCenter : AbstractSkillCenter
 {
     public float yForce;
 

@@ -1,0 +1,9 @@
+public class Skill2ButtonsControl : AbstractButtonSkill
+{
+    public static Skill2ButtonsControl instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

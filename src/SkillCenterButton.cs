@@ -1,0 +1,9 @@
+public class SkillCenterButton : AbstractButtonSkill
+{
+    public static SkillCenterButton instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+}
