@@ -130,8 +130,6 @@ namespace UnityEngine
             }
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value)
         {
             if (activeInHierarchy)
@@ -163,7 +161,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() where T : class { return owner.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T : class { return owner.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -610,27 +607,21 @@ namespace UnityEngine
 
     public static class Time
     {
-        static float scale = 1;
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-
-        public static float timeScale
-        {
-            get { return scale; }
-            set { scale = value; }
-        }
+        public static float timeScale { get; set; } = 1;
 
         internal static void Advance(float step)
         {
             unscaledDeltaTime = step;
-            deltaTime = step * scale;
+            deltaTime = step * timeScale;
             time += deltaTime;
         }
 
         internal static void Reset()
         {
-            scale = 1;
+            timeScale = 1;
             time = deltaTime = unscaledDeltaTime = 0;
         }
     }

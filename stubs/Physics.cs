@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's 2D physics (UnityEngine): box colliders, ray casts, trigger and
-// collision enter messages, and bodies that move by their velocity. No collision response.
+// collision enter messages, and bodies that move by their velocity and fall under gravity. No
+// collision response.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +27,6 @@ namespace UnityEngine
     {
         bool kinematic;
         public Vector2 velocity;
-        public float gravityScale = 1;
 
         /// <summary>A kinematic body is moved only by its transform, so it stops.</summary>
         public bool isKinematic
@@ -108,7 +108,7 @@ namespace UnityEngine
             {
                 if (!body.isKinematic)
                 {
-                    body.velocity.y -= 9.81f * body.gravityScale * Time.deltaTime;
+                    body.velocity.y -= 9.81f * Time.deltaTime;
                     body.transform.position = body.transform.position + (Vector3)body.velocity * Time.deltaTime;
                 }
             }

@@ -2,6 +2,7 @@
 // Quaternion, Color and Bounds, with only what the game's scripts and the host use.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -85,7 +86,9 @@ namespace UnityEngine
             return distance <= maxDistanceDelta || distance == 0 ? target : current + step * (maxDistanceDelta / distance);
         }
 
-        public override string ToString() { return "(" + (x + 0f).ToString("0.##") + ", " + (y + 0f).ToString("0.##") + ")"; }
+        public override string ToString() { return "(" + Show(x) + ", " + Show(y) + ")"; }
+
+        static string Show(float f) { return ((float)Math.Round(f, 2) + 0f).ToString("0.##", CultureInfo.InvariantCulture); }
     }
 
     /// <summary>
