@@ -74,9 +74,9 @@ namespace UnityEngine
         internal bool seen = true;
 
         /// <summary>The camera sees x from -16 to 16 and y from -9 to 9; leaving that sends OnBecameInvisible.</summary>
-        internal static void Watch(IEnumerable<GameObject> live)
+        internal static void Watch(List<Component> live)
         {
-            foreach (Renderer r in live.SelectMany(o => o.components).OfType<Renderer>().ToList())
+            foreach (Renderer r in live.OfType<Renderer>())
             {
                 Vector3 p = r.transform.position;
                 bool inView = p.x >= -16 && p.x <= 16 && p.y >= -9 && p.y <= 9;

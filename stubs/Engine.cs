@@ -325,14 +325,14 @@ namespace UnityEngine
                 }
             }
             coroutines.RemoveAll(c => c.done);
-            foreach (Animator animator in live.SelectMany(o => o.components).OfType<Animator>().ToList())
+            foreach (Animator animator in all.OfType<Animator>())
             {
                 if (Runs(animator))
                 {
                     animator.Advance();
                 }
             }
-            Renderer.Watch(live);
+            Renderer.Watch(all);
             EndOfFrame();
             Input.Clear();
         }
