@@ -70,7 +70,7 @@ public static partial class Scenes
         shell.AddComponent<ThrowScript>();
         GameObject smallBlast = Projectile<TienBigbangBall>("SmallBlast", 14);
         game.players = Enumerable.Range(0, Fighters)
-            .Select(i => Fighter(i, healthBar, score, i % 2 == 0 ? bigbang : shell, shell, smallBlast)).ToArray();
+            .Select(i => Fighter(i, healthBar, score, i % 2 == 0 ? bigbang : shell, shell, smallBlast, tutorial ? 0 : 0.2f)).ToArray();
 
         string[] enemies = { "EnemyL1", "EnemyL2", "EnemyL3", "EnemyR1", "EnemyR2", "EnemyR3" };
         for (int i = 0; i < enemies.Length; i++)
@@ -139,9 +139,10 @@ public static partial class Scenes
 
     /// <summary>
     /// Fighter i, inactive until GameController brings it into play. Every fighter has the four
-    /// skills; skill 1 and the centre skill differ from fighter to fighter.
+    /// skills; skill 1 and the centre skill differ from fighter to fighter. The tutorial's dashes do not
+    /// set isUsingSkill, so its fighters are built not floating, or a dash would never reach its target.
     /// </summary>
-    static GameObject Fighter(int i, GameObject healthBar, Text score, GameObject skill3Effect, GameObject shell, GameObject smallBlast)
+    static GameObject Fighter(int i, GameObject healthBar, Text score, GameObject skill3Effect, GameObject shell, GameObject smallBlast, float floatSpeed)
     {
         GameObject f = Make("Fighter" + i, null, false);
         f.tag = "Player";
@@ -167,7 +168,7 @@ public static partial class Scenes
         p.missAnimation = Flash("Miss", f, 0.4f);
         p.throwItem = shell;
         p.throwPosition = throwPoint.transform;
-        p.floatSpeed = 0.2f;
+        p.floatSpeed = floatSpeed;
         p.FLOAT_COOLDOWN = p.floatCooldown = 1;
         p.timeFloat = 0.5f;
         a.AddEvent("Attack", 0.1f, "CastAttack");

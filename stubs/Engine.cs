@@ -292,6 +292,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Social.Reset();
             GoogleMobileAds.Api.RewardBasedVideoAd.instance = null;
+            UnityEngine.Purchasing.UnityPurchasing.payNext = false;
         }
 
         /// <summary>Runs one frame of FrameStep unscaled seconds.</summary>
@@ -708,6 +709,5 @@ namespace UnityEngine
         static readonly System.Random random = new System.Random();
 
         public static int Range(int min, int max) { return min < max ? random.Next(min, max) : min; }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
     }
 }

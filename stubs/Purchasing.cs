@@ -1,6 +1,7 @@
 // Stand-in for Unity's in-app purchasing (UnityEngine.Purchasing): no store is reached and nothing is
 // paid. Initialize answers with the products the builder added; a purchase answers OnPurchaseFailed,
-// unless a test has called PayNextPurchaseForTest, which makes the next one call ProcessPurchase.
+// unless a test has called PayNextPurchaseForTest, which makes the next one call ProcessPurchase;
+// a fresh start (Engine.Reset) clears it.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -10,7 +11,7 @@ namespace UnityEngine.Purchasing
 
     public enum PurchaseProcessingResult { Complete }
 
-    public enum InitializationFailureReason { PurchasingUnavailable }
+    public enum InitializationFailureReason { }
 
     public enum PurchaseFailureReason { PaymentDeclined }
 
@@ -98,7 +99,7 @@ namespace UnityEngine.Purchasing
             }
         }
 
-        static bool payNext;
+        internal static bool payNext;
 
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {

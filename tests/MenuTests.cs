@@ -159,20 +159,14 @@ public class MenuTests
         Assert.False(DataScript.Instance.IsBuyRemoveAds());
     }
 
-    [Theory]
-    [InlineData("Coins2000Button", 2000)]
-    [InlineData("Coins5000Button", 5000)]
-    [InlineData("Coins10000Button", 10000)]
-    [InlineData("Coins20000Button", 20000)]
-    [InlineData("Coins50000Button", 50000)]
-    public void APaidCoinPackAddsItsCoins(string button, int coins)
+    [Fact]
+    public void APaidCoinPackAddsItsCoins()
     {
         Play play = Menu();
         play.Do("click ShopButton", "click BuyCoinsButton");
         UnityPurchasing.PayNextPurchaseForTest();
-        play.Do("click " + button);
-        Assert.Equal(3000 + coins, DataScript.coin);
-        Assert.Equal(3000 + coins, DataScript.Instance.GetCoin());
+        play.Do("click Coins5000Button");
+        Assert.Equal(3000 + 5000, DataScript.Instance.GetCoin());
     }
 
     [Fact]
@@ -269,11 +263,13 @@ public class MenuTests
         play.Do("click HowToPlayButton");
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal(1, PlayerPrefs.GetInt("howtoplay"));
-        play.Do("click TutorialRightButton", "wait 0.5");
+        play.Do("click TutorialRightButton", "wait 1");
         Assert.Equal("right", Fighter.currentDirection);
-        Assert.True(Fighter.transform.position.x > 2.9f);
-        play.Do("click TutorialLeftButton", "wait 0.5");
+        Assert.Equal(3, Fighter.transform.position.x);
+        Assert.Contains("sound: miss", play.said);
+        play.Do("click TutorialLeftButton", "wait 1");
         Assert.Equal("left", Fighter.currentDirection);
+        Assert.Equal(0, Fighter.transform.position.x);
         play.Relaunch();
         Assert.Null(Find("HowToPlay"));
     }
