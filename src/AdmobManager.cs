@@ -170,6 +170,11 @@ public class AdmobManager : MonoBehaviour
 
     private void RequestInterstitial()
     {
+        if (interstitial != null)
+        {
+            interstitial.OnAdClosed -= HandleOnFullAdsClose;
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(fullAdsId);
         interstitial.OnAdClosed += HandleOnFullAdsClose;
 

@@ -135,9 +135,9 @@ public class CharSelectionControler : MonoBehaviour {
     }
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.Space))
         {
-            // Wipes every saved key, including unlocks and selection.
+            // In a development build only, wipes every saved key, including unlocks and selection.
             PlayerPrefs.DeleteAll();
 
         }

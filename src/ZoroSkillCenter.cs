@@ -12,6 +12,7 @@ public class ZoroSkillCenter : AbstractSkillCenter
     public void StopInAir()
     {
         GetComponent<Rigidbody2D>().isKinematic = true;
+        GetComponent<Rigidbody2D>().velocity = Vector2.zero;
     }
 
     public void FallDown()

@@ -692,6 +692,9 @@ namespace UnityEngine
 
     public static class Debug
     {
+        /// <summary>The game runs here as a release build, as players have it.</summary>
+        public static bool isDebugBuild { get { return false; } }
+
         public static void Log(object message) { Engine.Say("log: " + message); }
 
         /// <summary>Draws nothing: there is no screen.</summary>

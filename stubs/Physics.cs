@@ -25,27 +25,15 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        bool kinematic;
         public Vector2 velocity;
 
-        /// <summary>A kinematic body is moved only by its transform, so it stops.</summary>
-        public bool isKinematic
-        {
-            get { return kinematic; }
-            set
-            {
-                kinematic = value;
-                if (value)
-                {
-                    velocity = new Vector2(0, 0);
-                }
-            }
-        }
+        /// <summary>A kinematic body keeps its velocity and moves by it, without gravity or forces.</summary>
+        public bool isKinematic;
 
         /// <summary>A force over one physics step of 0.02 s on a body of mass 1.</summary>
         public void AddForce(Vector2 force)
         {
-            if (!kinematic)
+            if (!isKinematic)
             {
                 velocity = new Vector2(velocity.x + force.x * 0.02f, velocity.y + force.y * 0.02f);
             }
@@ -109,8 +97,8 @@ namespace UnityEngine
                 if (!body.isKinematic)
                 {
                     body.velocity.y -= 9.81f * Time.deltaTime;
-                    body.transform.position = body.transform.position + (Vector3)body.velocity * Time.deltaTime;
                 }
+                body.transform.position = body.transform.position + (Vector3)body.velocity * Time.deltaTime;
             }
             List<BoxCollider2D> boxes = Colliders(live).ToList();
             HashSet<(BoxCollider2D, BoxCollider2D)> now = new HashSet<(BoxCollider2D, BoxCollider2D)>();

@@ -52,6 +52,7 @@ namespace UnityEngine
             this.y = y;
         }
 
+        public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 right { get { return new Vector2(1, 0); } }
         public static Vector2 left { get { return new Vector2(-1, 0); } }
 

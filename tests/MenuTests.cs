@@ -237,7 +237,7 @@ public class MenuTests
         Assert.NotNull(Find("WelcomePanel"));
         PlayerPrefs.SetInt("firstTime", 0);
         play.Relaunch().Do("click FightersButton", "key Space");
-        Assert.False(PlayerPrefs.HasKey("firstTime"));
+        Assert.True(PlayerPrefs.HasKey("firstTime"));
     }
 
     [Fact]
