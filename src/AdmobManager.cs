@@ -30,7 +30,7 @@ public class AdmobManager : MonoBehaviour
 
     private bool isRequestingBanner;
 
-    private bool rewardVideoHandlerset;
+    private bool rewardVideoHandlerSet;
     
     public int currentRewardVideoMode;
 
@@ -191,12 +191,12 @@ public class AdmobManager : MonoBehaviour
     public void RequestRewardBasedVideo()
     {
         rewardBasedVideo = RewardBasedVideoAd.Instance;
-        if (!rewardVideoHandlerset)
+        if (!rewardVideoHandlerSet)
         {
             rewardBasedVideo.OnAdStarted += HandleRewardBasedVideoStarted;
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
             rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
-            rewardVideoHandlerset = true;
+            rewardVideoHandlerSet = true;
         }
 
 

@@ -31,14 +31,14 @@ public class CharButton : MonoBehaviour {
         else
         {
 
-            SWitchOff();
+            SwitchOff();
         }
     }
 
     /// <summary>
     /// Dims to 45% alpha and keeps the RGB values.
     /// </summary>
-    public void SWitchOff()
+    public void SwitchOff()
    {
         Color c = backgroundImg.color;
         c.a = 0.45f;

@@ -159,7 +159,7 @@ public class CharSelectionControler : MonoBehaviour {
     {
         if (currentSelectedButton != null)
         {
-            currentSelectedButton.SWitchOff();
+            currentSelectedButton.SwitchOff();
         }
         currentIndex = indexOfChar;
         currentSelectedButton = charButtons[currentIndex];

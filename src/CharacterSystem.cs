@@ -18,7 +18,7 @@ public class CharacterSystem : MonoBehaviour {
 	public static CharacterSystem instance;
 	public int numChar;
 
-	private int verson=2;
+	private int version=2;
 
 
 	void Awake(){
@@ -72,8 +72,8 @@ public class CharacterSystem : MonoBehaviour {
 	public bool HasUnlock(int id){
 		// Ownership is stored under the bare hero index as the PlayerPrefs key, e.g. hero 3 uses
 		// key "3". A missing key reads as 0, so it counts as not owned.
-		string key2 = "" + id;
-		if (PlayerPrefs.GetInt (key2) == 1) {
+		string key = "" + id;
+		if (PlayerPrefs.GetInt (key) == 1) {
 			return true;
 		} else {
 			return false;
@@ -156,10 +156,10 @@ public class CharacterSystem : MonoBehaviour {
 	public void Unlock(){
 		// The flag is written and saved before the coins are deducted, so the purchase persists
 		// even if the later calls fail.
-		string key2 = "" + currentId;
+		string key = "" + currentId;
 		if (DataScript.coin >= GetPriceOfChar (currentId)) {
 
-			PlayerPrefs.SetInt (key2, 1);
+			PlayerPrefs.SetInt (key, 1);
 			PlayerPrefs.Save ();
 			DataScript.Instance.BuyCharacter (GetPriceOfChar (currentId));
 			SoundManager.Instance.MakeUnlockSound ();

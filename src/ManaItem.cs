@@ -30,8 +30,7 @@ public class ManaItem : Item
             currentNum = 5;
         }
         SaveData(currentNum);
-        // Despite its name, this updates the mana label.
-        SetTxtNumHealth(currentNum);
+        SetTxtNumMana(currentNum);
     }
     public override void UseItem()
     {
@@ -42,7 +41,7 @@ public class ManaItem : Item
             currentNum--;
 
             SaveData(currentNum);
-            SetTxtNumHealth(currentNum);
+            SetTxtNumMana(currentNum);
 
             effect.SetActive(true);
         }
@@ -66,7 +65,7 @@ public class ManaItem : Item
         DataScript.Instance.SaveItemMana(num);
     }
 
-    public void SetTxtNumHealth(int mana)
+    public void SetTxtNumMana(int mana)
     {
         txt_numMana.text = mana + "";
     }

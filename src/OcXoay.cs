@@ -12,7 +12,7 @@ public class OcXoay : MonoBehaviour
     public bool hasFinishExplosion;
     public float delayExplosionTime;
 
-    private bool check;
+    private bool hasStartedExplosion;
 
     // Update is called once per frame
     void Update()
@@ -32,13 +32,13 @@ public class OcXoay : MonoBehaviour
     {
         if (other.tag.Equals("Enemy"))
         {
-            if (!check)
+            if (!hasStartedExplosion)
             {
-                check = true;
+                hasStartedExplosion = true;
                 StartCoroutine(DelayExplosion());
             }
 
-            if (!hasFinishExplosion && check)
+            if (!hasFinishExplosion && hasStartedExplosion)
             {
                 other.gameObject.GetComponent<AbstractEnemyScript>().DieBySkill();
             }

@@ -30,7 +30,7 @@ public class PlayerController : AbstractPlayerController
     public int currentHealth;
     public GameObject healthBar;
     public bool isDie;
-    static public float INVISiBLE_COOLDOWN = 1.5f;
+    static public float INVISIBLE_COOLDOWN = 1.5f;
     float invisibleTime = 0;
 
     public bool canGetHit;
@@ -123,14 +123,14 @@ public class PlayerController : AbstractPlayerController
         // Float making
         if (!isUsingSkill)
         {
-            Vector2 vt = transform.position;
+            Vector2 position = transform.position;
             if (floatUp)
             {
-                vt.y += floatSpeed * Time.deltaTime;
+                position.y += floatSpeed * Time.deltaTime;
             }
             else
             {
-                vt.y -= floatSpeed * Time.deltaTime;
+                position.y -= floatSpeed * Time.deltaTime;
             }
             floatCooldown -= Time.deltaTime;
             if(floatCooldown < 0)
@@ -139,7 +139,7 @@ public class PlayerController : AbstractPlayerController
                 floatCooldown = FLOAT_COOLDOWN;
                 floatUp = !floatUp;
             }
-            transform.position = vt;
+            transform.position = position;
         }
 
 
@@ -185,7 +185,7 @@ public class PlayerController : AbstractPlayerController
             isAttacking = true;
             ChangeDirection("right");
             // The target is fixed once, from distanceMove at the start of the dash.
-            Vector2 vt1 = new Vector2(transform.position.x + distanceMove, transform.position.y);
+            Vector2 target = new Vector2(transform.position.x + distanceMove, transform.position.y);
              if (!isInSuperState)
             {
                 animator.Play(moveName);
@@ -194,7 +194,7 @@ public class PlayerController : AbstractPlayerController
             {
                 animator.Play("MoveSuper");
             }
-            StartCoroutine("Move", vt1);
+            StartCoroutine("Move", target);
         }
 
     }
@@ -219,9 +219,9 @@ public class PlayerController : AbstractPlayerController
             }
             isAttacking = true;
             ChangeDirection("left");
-            Vector2 vt2 = new Vector2(transform.position.x - distanceMove, transform.position.y);
+            Vector2 target = new Vector2(transform.position.x - distanceMove, transform.position.y);
         
-            StartCoroutine("Move", vt2);
+            StartCoroutine("Move", target);
         }
 
     }
@@ -232,16 +232,16 @@ public class PlayerController : AbstractPlayerController
     public void MoveRightInTutorial()
     {
         ChangeDirection("right");
-        Vector2 vt1 = new Vector2(transform.position.x + distanceMove, transform.position.y);
+        Vector2 target = new Vector2(transform.position.x + distanceMove, transform.position.y);
         animator.Play("Move");
-        StartCoroutine("Move", vt1);
+        StartCoroutine("Move", target);
 
     }
     public void MoveLeftInTutorial()
     {
         
         ChangeDirection("left");
-        Vector2 vt2 = new Vector2(transform.position.x - distanceMove, transform.position.y);
+        Vector2 target = new Vector2(transform.position.x - distanceMove, transform.position.y);
         if (!isInSuperState)
         {
             animator.Play("Move");
@@ -250,7 +250,7 @@ public class PlayerController : AbstractPlayerController
         {
             animator.Play("MoveSuper");
         }
-        StartCoroutine("Move", vt2);
+        StartCoroutine("Move", target);
     }
     //move toi vi tri target
     public IEnumerator Move(Vector2 target)
@@ -474,7 +474,7 @@ public class PlayerController : AbstractPlayerController
     {
         canGetHit = false;
        
-        invisibleTime = INVISiBLE_COOLDOWN;
+        invisibleTime = INVISIBLE_COOLDOWN;
         // Step = blinkTime / duration: with 0.1 and 1.2 that is about 0.083, giving roughly 12
         // toggles over about 1.2 s. The sprite is forced back on afterwards, whatever the parity.
         for (double j = 0; j < 1; j+= (blinkTime * (1f / duration)))
@@ -496,8 +496,8 @@ public class PlayerController : AbstractPlayerController
         {
             return;
         }
-        float yForce = 220;
-        float xForce = 300;
+        float xForce = 220;
+        float yForce = 300;
 
         if (isDie)
         {
@@ -529,14 +529,14 @@ public class PlayerController : AbstractPlayerController
             {
                 ChangeDirection("right");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(-yForce, xForce));
+                rig2D.AddForce(new Vector2(-xForce, yForce));
 
             }
             else
             {
                 ChangeDirection("left");
                 animator.Play("Dying");
-                rig2D.AddForce(new Vector2(yForce, xForce));
+                rig2D.AddForce(new Vector2(xForce, yForce));
 
             }
           
@@ -550,8 +550,8 @@ public class PlayerController : AbstractPlayerController
     public void UpdateHealthBar()
     {
         // The casts avoid integer division: 2 of 5 gives 0.4, not 0. maxHealth must be above zero.
-        float PercentHealth = (float)currentHealth / (float)maxHealth;
-        healthBar.transform.localScale = new Vector3(PercentHealth, 1, 1);
+        float percentHealth = (float)currentHealth / (float)maxHealth;
+        healthBar.transform.localScale = new Vector3(percentHealth, 1, 1);
     }
     public void PreventIsUsingSkillTrueWhenIdle()
     {

@@ -12,7 +12,7 @@ public class TienBigbangBall : MonoBehaviour
     public bool hasFinishExplosion;
     public float delayExplosionTime;
 
-    private bool check;
+    private bool hasStartedExplosion;
 
     // Update is called once per frame
     void Update()
@@ -32,9 +32,9 @@ public class TienBigbangBall : MonoBehaviour
     {
         if (other.tag.Equals("Enemy"))
         {
-            if (!check)
+            if (!hasStartedExplosion)
             {
-                check = true;
+                hasStartedExplosion = true;
                 StartCoroutine(DelayExplosion());
             }
 

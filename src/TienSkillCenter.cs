@@ -68,16 +68,16 @@ public class TienSkillCenter : AbstractSkillCenter
     // bay len de dam vao bong
     public void Fly()
     {
-        Vector2 v2 = transform.position;
-        v2.y = v2.y + deltaYFly;
-        transform.position = v2;
+        Vector2 position = transform.position;
+        position.y = position.y + deltaYFly;
+        transform.position = position;
     }
     //ket thuc skill bay
     public void FlyBack()
     {
-        Vector2 v2 = transform.position;
-        v2.y = v2.y - deltaYFly;
-        transform.position = v2;
+        Vector2 position = transform.position;
+        position.y = position.y - deltaYFly;
+        transform.position = position;
         // Reshows the score text that HideText turned off.
         txtScore.enabled = true;
     }
