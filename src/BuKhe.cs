@@ -33,7 +33,7 @@ public class BuKhe : AbstractSkill3 {
     // sinh hieu ung den skill
     public void GenBuKheSkillEffect()
     {
-        GameObject obj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation) as GameObject;
+        GameObject obj = Instantiate(skillEffect, skillTransform.position, skillTransform.rotation);
         // SendMessage needs a SetDirection receiver on the spawned effect.
         obj.SendMessage("SetDirection", PlayerController.Instance.currentDirection);
         SoundManager.Instance.MakeBlastSound();

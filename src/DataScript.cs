@@ -278,12 +278,12 @@ public class DataScript : MonoBehaviour
 
     public bool CanBuyHealth()
     {
-        return (GetNumItemHealth() < maxItem) ? true : false;
+        return GetNumItemHealth() < maxItem;
     }
 
     public bool CanBuyMana()
     {
-        return (GetNumItemMana() < maxItem) ? true : false;
+        return GetNumItemMana() < maxItem;
     }
 
     public int GetNumItemHealth()

@@ -45,7 +45,7 @@ public class MenuControler : MonoBehaviour
             PlayerPrefs.SetInt("howtoplay", 0);
             PlayerPrefs.Save();
         }
-        bool isPlayed = PlayerPrefs.GetInt("howtoplay") == 0 ? false : true;
+        bool isPlayed = PlayerPrefs.GetInt("howtoplay") != 0;
 
         if (isPlayed == true)
         {

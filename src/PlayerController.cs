@@ -435,7 +435,7 @@ public class PlayerController : AbstractPlayerController
         // The item is consumed and the UI refreshed before the object is spawned.
         DataScript.Instance.UseItem();
         UI_Item.instance.UpdateItem();
-        GameObject obj = Instantiate(throwItem, throwPosition.position, throwPosition.rotation);
+        Instantiate(throwItem, throwPosition.position, throwPosition.rotation);
         StartCoroutine("AutoReturnIdleAfterThrow");
     }
     // Auto Return Idle 
@@ -549,8 +549,8 @@ public class PlayerController : AbstractPlayerController
 
     public void UpdateHealthBar()
     {
-        // The casts avoid integer division: 2 of 5 gives 0.4, not 0. maxHealth must be above zero.
-        float percentHealth = (float)currentHealth / (float)maxHealth;
+        // The cast avoids integer division: 2 of 5 gives 0.4, not 0. maxHealth must be above zero.
+        float percentHealth = (float)currentHealth / maxHealth;
         healthBar.transform.localScale = new Vector3(percentHealth, 1, 1);
     }
     public void PreventIsUsingSkillTrueWhenIdle()

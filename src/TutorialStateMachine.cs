@@ -28,7 +28,7 @@ public class TutorialStateMachine : MonoBehaviour {
 			PlayerPrefs.Save();
 		}
 		
-		isFirstimePlay = PlayerPrefs.GetInt("firstTime") == 1? true: false;
+		isFirstimePlay = PlayerPrefs.GetInt("firstTime") == 1;
 		if(isFirstimePlay){
 			ShowWelcomePanel();
 		}

@@ -37,7 +37,7 @@ public class VegetaComboBlast : AbstractSkillCenter
 
     public void GenSmallBlast()
     {
-        GameObject kame = (GameObject)Instantiate(smallBlast, skillTransform.position, skillTransform.rotation);
+        Instantiate(smallBlast, skillTransform.position, skillTransform.rotation);
         SoundManager.Instance.MakeSmallBlastSound();
     }
 
