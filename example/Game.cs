@@ -44,7 +44,7 @@ public class Game
                     Frames(2);
                     break;
                 case "wait":
-                    Frames((int)Math.Round(Number(words[1]) * 60));
+                    Frames((int)Math.Round(Number(words[1]) / Engine.FrameStep));
                     break;
                 case "show":
                     return Show();

@@ -204,7 +204,7 @@ public class PlayerController : AbstractPlayerController
         {
             return;
         }
-        if (!isAttacking & !isDie)
+        if (!isAttacking && !isDie)
         {
             isUsingSkill = true;
             StopAllCoroutines();
